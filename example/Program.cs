@@ -76,7 +76,6 @@ public class Scene
     public string Run(string command)
     {
         string[] w = command.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        int frames = w.Length > 2 ? int.Parse(w[2]) : 1;
         switch (w[0])
         {
             case "down":
@@ -85,6 +84,7 @@ public class Scene
                 break;
             case "drag":
                 float dx = float.Parse(w[1], CultureInfo.InvariantCulture);
+                int frames = w.Length > 2 ? int.Parse(w[2]) : 1;
                 for (int i = 0; i < frames; i++)
                 {
                     finger.x += dx;
