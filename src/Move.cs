@@ -39,7 +39,7 @@ public class Move : MonoBehaviour {
 
     public float quickPosTime = 0.2f;
 
-    private string s = "XXX";
+    private string debugText = "XXX";
 
 // Use this for initialization
     void Start () {
@@ -51,7 +51,7 @@ public class Move : MonoBehaviour {
         // Example: stops 0 and -0.988 with 0.2 s give about 4.94. Assumes posV[0] lies right of
         // posV[1], so it is positive.
         quickSpeed = (pos[0] - pos[1])/quickPosTime;
-        s = "" + quickSpeed;
+        debugText = "" + quickSpeed;
 
         nowX = pos[0];
         preX = pos[0];
@@ -218,7 +218,7 @@ public class Move : MonoBehaviour {
 
                 }
 
-                s = "" + endedPos.y + "|" + endTime + "|" + moveForward;
+                debugText = "" + endedPos.y + "|" + endTime + "|" + moveForward;
 
             }
         }

@@ -33,7 +33,7 @@ public class MoveSlide : MonoBehaviour {
 
     public float quickPosTime = 0.2f;
 
-    private string s = "XXX";
+    private string debugText = "XXX";
     // Use this for initialization
 
     void Start()
@@ -46,7 +46,7 @@ public class MoveSlide : MonoBehaviour {
         // Example: stops 0 and -0.988 with quickPosTime 0.2 give about 4.94 units per second.
         // Assumes posV[0] lies right of posV[1].
         quickSpeed = (pos[0] - pos[1]) / quickPosTime;
-        s = "" + quickSpeed;
+        debugText = "" + quickSpeed;
 
         nowX = pos[0];
         preX = pos[0];
@@ -200,7 +200,7 @@ public class MoveSlide : MonoBehaviour {
 
                 }
 
-                s = "" + endedPos.y + "|" + endTime + "|" + moveForward;
+                debugText = "" + endedPos.y + "|" + endTime + "|" + moveForward;
 
             }
         }
