@@ -55,10 +55,10 @@ public class Move : MonoBehaviour {
 
         nowX = pos[0];
         preX = pos[0];
-        Vector3 a = gameObject.transform.position;
+        Vector3 pV3 = gameObject.transform.position;
         // Places the strip on the starting stop; nowX and preX must match it so the first snap
         // step starts from the right place.
-        gameObject.transform.position = new Vector3(posV[nowPos].position.x, a.y, a.z);
+        gameObject.transform.position = new Vector3(posV[nowPos].position.x, pV3.y, pV3.z);
        
 
     }

@@ -50,8 +50,8 @@ public class MoveSlide : MonoBehaviour {
 
         nowX = pos[0];
         preX = pos[0];
-        Vector3 a = gameObject.transform.position;
-        gameObject.transform.position = new Vector3(posV[nowPos].position.x, a.y, a.z);
+        Vector3 pV3 = gameObject.transform.position;
+        gameObject.transform.position = new Vector3(posV[nowPos].position.x, pV3.y, pV3.z);
 
 
     }
